@@ -119,7 +119,7 @@ public class GearFilterWindow : GearFilterWindowUI
 	/// Resources are found by key through FindResource, so each key must stay in step with the
 	/// places that look it up.
 	/// </summary>
-	private static void BuildResources(RenderTreeBuilder builder)
+	internal static void BuildResources(RenderTreeBuilder builder)
 	{
 		AddConverter(builder, 0, "convBooleanToObject", "BooleanToObjectConverter", "XamlConverterLibrary");
 		AddConverter(builder, 1, "convSpecialValueTextToText", "SpecialValueTextToTextConverter");

@@ -1,0 +1,5 @@
+namespace PgBuilder;
+
+public class BuildFile
+{
+}

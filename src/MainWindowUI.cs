@@ -1,0 +1,46 @@
+using System.ComponentModel;
+using System.Windows.Input;
+using Blazored.LocalStorage;
+using Microsoft.AspNetCore.Components;
+using WpfLayout.Blazor;
+
+namespace PgBuilder;
+
+/// <summary>
+/// Base for the main page, as GearFilterWindowUI is for the filter page: registers the page with
+/// its layout, holds its resources and command bindings, and hands out local storage.
+/// </summary>
+public abstract class MainWindowUI : ComponentBase, INotifyPropertyChanged, ICommandBindingContainer, ILayoutParent, ILayoutComponentSingle, IResourceContainer
+{
+	[Inject] private ILocalStorageService LocalStorage { get; set; } = default!;
+
+	public event PropertyChangedEventHandler? PropertyChanged;
+
+	public List<CommandBinding> CommandBindingList { get; } = new();
+
+	public Dictionary<object, IResource> ResourceList { get; } = new();
+
+	public ILayout? AttachedLayout { get; private set; }
+
+	protected void NotifyPropertyChanged(params string[] propertyNames)
+	{
+		foreach (var propertyName in propertyNames)
+			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+	}
+
+	protected override void OnInitialized()
+	{
+		BindingTree.AddPage(this);
+		base.OnInitialized();
+	}
+
+	public ILocalStorageService GetLocalStorage() => LocalStorage;
+
+	public void AddCommandBinding(CommandBinding commandBinding) => CommandBindingTree.InitAndAddHandler(commandBinding, this);
+
+	public void AddResource(object key, IResource resource) => ResourceList.Add(key, resource);
+
+	public void SetAttachedLayout(ILayout layout) => AttachedLayout = layout;
+
+	public Task NotifyLayoutLoaded(ILayout layout) => Task.CompletedTask;
+}
