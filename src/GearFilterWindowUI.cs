@@ -41,6 +41,7 @@ namespace PgBuilder
 			CommandBindingTree.InitAndAddHandler(commandBinding, this);
 		}
 		public List<CommandBinding> CommandBindingList { get; } = new();
+		[Inject] private NavigationManager Navigation { get; set; } = default!;
 		public string TitleBinding { get; } = string.Empty;
 		private string TitleField = "Gear Filter";
 		public Binding<string> TitleBindingResolved { get; set; } = Binding<string>.None;
@@ -140,8 +141,21 @@ namespace PgBuilder
 			await InvokeAsync(StateHasChanged);
 		}
 		public bool? DialogResult{ get; protected set; }
+		/// <summary>
+		/// Raises Closing and, unless a handler cancelled, Closed; an applied dialog hands its
+		/// order to the gear slots and saves it. Then returns to the main page.
+		/// </summary>
 		protected void Close()
 		{
+			if (NotifyLayoutClosing())
+				return;
+			NotifyLayoutClosed();
+			if (DialogResult == true && this is GearFilterWindow window)
+			{
+				GearSlot.SelectedSortOrder = window.SelectedSortOrder;
+				_ = SetItemAsync(GearSlot.SortOrderKey, GearSlot.SelectedSortOrder);
+			}
+			Navigation.NavigateTo("/");
 		}
 		public void AddResource(object key, IResource resource)
 		{

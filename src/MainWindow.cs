@@ -16,7 +16,21 @@ public class MainWindow : MainWindowUI
 	/// <summary>
 	/// The views' command keys: key NameCommand runs the method OnName.
 	/// </summary>
-	static readonly string[] Commands = { };
+	static readonly string[] Commands = { "FilterGear" };
+
+	int selectedGearSlot;
+
+	public List<GearSlot> GearSlotList { get; } = new[] { "Head", "Chest", "Legs", "Hands", "Feet", "Ring", "Necklace", "Main Hand", "Off Hand" }
+		.Select(name => new GearSlot(name)).ToList();
+
+	public int SelectedGearSlot { get => selectedGearSlot; set => Set(ref selectedGearSlot, value); }
+
+	protected override async Task OnInitializedAsync()
+	{
+		GearSlot.SelectedSortOrder = await GetLocalStorage().GetItemAsync<List<int>>(GearSlot.SortOrderKey) ?? GearSlot.SelectedSortOrder;
+	}
+
+	void OnFilterGear(object sender, ExecutedRoutedEventArgs e) => Navigation.NavigateTo("/GearFilter");
 
 	protected override void BuildRenderTree(RenderTreeBuilder builder)
 	{

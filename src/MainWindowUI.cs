@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Blazored.LocalStorage;
 using Microsoft.AspNetCore.Components;
@@ -14,6 +15,8 @@ public abstract class MainWindowUI : ComponentBase, INotifyPropertyChanged, ICom
 {
 	[Inject] private ILocalStorageService LocalStorage { get; set; } = default!;
 
+	[Inject] protected NavigationManager Navigation { get; set; } = default!;
+
 	public event PropertyChangedEventHandler? PropertyChanged;
 
 	public List<CommandBinding> CommandBindingList { get; } = new();
@@ -26,6 +29,15 @@ public abstract class MainWindowUI : ComponentBase, INotifyPropertyChanged, ICom
 	{
 		foreach (var propertyName in propertyNames)
 			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+	}
+
+	/// <summary>
+	/// Sets a property's field and tells the bindings of it.
+	/// </summary>
+	protected void Set<T>(ref T field, T value, [CallerMemberName] string propertyName = "")
+	{
+		field = value;
+		NotifyPropertyChanged(propertyName);
 	}
 
 	protected override void OnInitialized()

@@ -1,5 +1,7 @@
 using Blazored.LocalStorage;
 using Bunit;
+using Bunit.TestDoubles;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop.Infrastructure;
 using PgBuilder;
@@ -34,6 +36,16 @@ public abstract class PageTest : BunitContext
 			}));
 
 	protected IRenderedComponent<LayoutView> RenderMainPage() => RenderPage<MainWindow, MainLayout>();
+
+	/// <summary>
+	/// The address of the last navigation, if any.
+	/// </summary>
+	protected string? NavigatedTo => Services.GetRequiredService<BunitNavigationManager>().History.FirstOrDefault()?.Uri;
+
+	/// <summary>
+	/// Clicks the button of the shown element with the given Id.
+	/// </summary>
+	protected static void ClickButton(IRenderedComponent<LayoutView> page, int id) => page.Find($"[data-id='{id}']:not(.wl-collapsed) > button").Click();
 
 	sealed class StorageRead(Dictionary<string, string> storage)
 		: JSRuntimeInvocationHandlerBase<string?>(invocation => invocation.Identifier == "localStorage.getItem", false)
