@@ -1,3 +1,4 @@
+using System.Runtime.CompilerServices;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using System.Windows.Input;
@@ -18,7 +19,45 @@ public class MainWindow : MainWindowUI
 	/// </summary>
 	static readonly string[] Commands = { "FilterGear" };
 
-	int selectedGearSlot;
+	int selectedGearSlot, skillIndex1 = -1, skillIndex2 = -1, view;
+
+	public MainWindow()
+	{
+		AbilitySlot1List = Enumerable.Range(0, 6).Select(_ => new AbilitySlot(this, 1)).ToList();
+		AbilitySlot2List = Enumerable.Range(0, 6).Select(_ => new AbilitySlot(this, 2)).ToList();
+	}
+
+	public List<BuildSkill> SkillList { get; } = BuildSkill.All();
+
+	public int SelectedSkillIndex1 { get => skillIndex1; set => SelectSkill(ref skillIndex1, value, AbilitySlot1List); }
+
+	public int SelectedSkillIndex2 { get => skillIndex2; set => SelectSkill(ref skillIndex2, value, AbilitySlot2List); }
+
+	public List<AbilitySlot> AbilitySlot1List { get; }
+
+	public List<AbilitySlot> AbilitySlot2List { get; }
+
+	/// <summary>
+	/// The sum of each attribute over the build's effects.
+	/// </summary>
+	public Dictionary<string, double> Attributes { get; } = new();
+
+	public bool IsAbilitySmallView { get => view == 0; set => SetView(value, 0); }
+
+	public bool IsAbilityLargeView { get => view == 1; set => SetView(value, 1); }
+
+	public bool IsItemView { get => view == 2; set => SetView(value, 2); }
+
+	public bool IsAbilityView => view < 2;
+
+	public bool IsSmallView => view == 0;
+
+	public bool IsLargeView => view == 1;
+
+	/// <summary>
+	/// The simulator is not offered.
+	/// </summary>
+	public bool IsSimulatorView => false;
 
 	public List<GearSlot> GearSlotList { get; } = new[] { "Head", "Chest", "Legs", "Hands", "Feet", "Ring", "Necklace", "Main Hand", "Off Hand" }
 		.Select(name => new GearSlot(name)).ToList();
@@ -28,6 +67,38 @@ public class MainWindow : MainWindowUI
 	protected override async Task OnInitializedAsync()
 	{
 		GearSlot.SelectedSortOrder = await GetLocalStorage().GetItemAsync<List<int>>(GearSlot.SortOrderKey) ?? GearSlot.SelectedSortOrder;
+	}
+
+	internal BuildSkill? BarSkill(int bar) => SkillList.ElementAtOrDefault(bar == 1 ? skillIndex1 : skillIndex2);
+
+	/// <summary>
+	/// Choosing a skill fills its bar with the skill's abilities in data order.
+	/// </summary>
+	void SelectSkill(ref int index, int value, List<AbilitySlot> bar, [CallerMemberName] string propertyName = "")
+	{
+		Set(ref index, value, propertyName);
+		var abilities = SkillList.ElementAtOrDefault(value)?.Abilities ?? new();
+		for (int i = 0; i < bar.Count; i++)
+			bar[i].Ability = abilities.ElementAtOrDefault(i);
+		BuildChanged();
+	}
+
+	/// <summary>
+	/// Shows the abilities as the build now changes them.
+	/// </summary>
+	internal void BuildChanged()
+	{
+		foreach (var slot in AbilitySlot1List.Concat(AbilitySlot2List))
+			slot.Refresh();
+		NotifyPropertyChanged(nameof(AbilitySlot1List), nameof(AbilitySlot2List));
+	}
+
+	void SetView(bool isChecked, int newView)
+	{
+		if (!isChecked)
+			return;
+		view = newView;
+		NotifyPropertyChanged(nameof(IsAbilitySmallView), nameof(IsAbilityLargeView), nameof(IsItemView), nameof(IsAbilityView), nameof(IsSmallView), nameof(IsLargeView));
 	}
 
 	void OnFilterGear(object sender, ExecutedRoutedEventArgs e) => Navigation.NavigateTo("/GearFilter");

@@ -72,7 +72,7 @@ public class OtherEffectDoTTemplateLayout : LayoutComponentBase, IDataTemplateHo
         // single property.
         builder.AddAttribute(6, "TextBinding", "{Binding Converter=convOtherEffectDoTToText}");
         builder.AddAttribute(7, "TextWrap", true);
-        builder.AddAttribute(8, "ForegroundColor", "#FFFFFF00");
+        builder.AddAttribute(8, "ForegroundColor", "#FFFF00FF");
         builder.AddAttribute(9, "Id", 14);
         // Visibility follows IsDisplayed through a boolean converter, with the CollapsedVisible
         // resource as its parameter.

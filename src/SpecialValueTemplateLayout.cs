@@ -88,7 +88,7 @@ namespace PgBuilder
                     __builder2.AddAttribute(6, "TextBinding", "{Binding Path=SpecialValueText, Converter=convSpecialValueTextToText}");
                     __builder2.AddAttribute(7, "TextWrap", (bool)(true));
                     // RGBA hex: red and green at full with zero alpha in the last byte.
-                    __builder2.AddAttribute(8, "ForegroundColor", "#FFFFFF00");
+                    __builder2.AddAttribute(8, "ForegroundColor", "#FFFF00FF");
                     __builder2.AddAttribute(9, "Id", (int)(07));
                     // IsDisplayed picks a visibility through the CollapsedVisible resource, so the
                     // value is laid out only when flagged.

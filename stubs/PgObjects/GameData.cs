@@ -5,15 +5,16 @@ using System.Text.Json;
 namespace PgObjects;
 
 /// <summary>
-/// What an attribute is called, and the ability it names, if any.
+/// What an attribute is called, and the ability it names, if any. A label with {0} takes the
+/// number in its place.
 /// </summary>
 public class PgAttribute
 {
 	public string Key { get; set; } = "";
 	public string Label { get; set; } = "";
 	public bool IsPercent { get; set; }
+	/// <summary>The key of the ability the attribute names.</summary>
 	public string? Ability { get; set; }
-	public List<int> IconIds { get; set; } = new();
 }
 
 /// <summary>

@@ -11,6 +11,10 @@ namespace System.Windows.Controls
 {
 	/// <summary>
 	/// Shows each item of ItemsSourceBinding through its template, or the one a selector picks.
+	/// Without PanelOrientation the items stack as in WPF's default panel. The views set it on
+	/// their strips, where it names the panel's cross axis: a Vertical panel lines its items up
+	/// side by side (ability bars, buff strips, rows of items), a Horizontal one stacks them (a
+	/// mod's icons).
 	/// </summary>
 	[CascadingTypeParameter(nameof(TItem))]
 	public class ItemsControlElement<TItem> : FrameworkElement
@@ -21,7 +25,7 @@ namespace System.Windows.Controls
 		[Parameter] public string? ItemsSourceBinding { get; set; }
 		[Parameter] public string? ItemTemplateKey { get; set; }
 		[Parameter] public string? ItemTemplateSelectorKey { get; set; }
-		[Parameter] public Orientation PanelOrientation { get; set; } = Orientation.Vertical;
+		[Parameter] public Orientation? PanelOrientation { get; set; }
 		[Parameter] public bool PanelWrap { get; set; }
 		[Parameter] public string? SelectedIndexBinding { get; set; }
 
@@ -42,7 +46,7 @@ namespace System.Windows.Controls
 
 		protected virtual void Select(int index) => WriteBack(selectedIndex, index);
 
-		protected override string ExtraStyle() => (PanelOrientation == Orientation.Horizontal ? "flex-direction:row;" : "flex-direction:column;") + (PanelWrap ? "flex-wrap:wrap;" : "");
+		protected override string ExtraStyle() => (PanelOrientation == Orientation.Vertical ? "flex-direction:row;" : "flex-direction:column;") + (PanelWrap ? "flex-wrap:wrap;" : "");
 
 		protected override void RenderContent(RenderTreeBuilder builder)
 		{
