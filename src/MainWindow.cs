@@ -25,6 +25,8 @@ public class MainWindow : MainWindowUI
 	{
 		AbilitySlot1List = Enumerable.Range(0, 6).Select(_ => new AbilitySlot(this, 1)).ToList();
 		AbilitySlot2List = Enumerable.Range(0, 6).Select(_ => new AbilitySlot(this, 2)).ToList();
+		GearSlotList = new[] { "Head", "Chest", "Legs", "Hands", "Feet", "Ring", "Necklace", "Main Hand", "Off Hand" }
+			.Select(name => new GearSlot(this, name)).ToList();
 	}
 
 	public List<BuildSkill> SkillList { get; } = BuildSkill.All();
@@ -59,14 +61,21 @@ public class MainWindow : MainWindowUI
 	/// </summary>
 	public bool IsSimulatorView => false;
 
-	public List<GearSlot> GearSlotList { get; } = new[] { "Head", "Chest", "Legs", "Hands", "Feet", "Ring", "Necklace", "Main Hand", "Off Hand" }
-		.Select(name => new GearSlot(name)).ToList();
+	public List<GearSlot> GearSlotList { get; }
+
+	/// <summary>
+	/// The Items view's first row of slots; GearSlot2List is the second.
+	/// </summary>
+	public List<GearSlot> GearSlot1List => GearSlotList.GetRange(0, 5);
+
+	public List<GearSlot> GearSlot2List => GearSlotList.GetRange(5, 4);
 
 	public int SelectedGearSlot { get => selectedGearSlot; set => Set(ref selectedGearSlot, value); }
 
 	protected override async Task OnInitializedAsync()
 	{
 		GearSlot.SelectedSortOrder = await GetLocalStorage().GetItemAsync<List<int>>(GearSlot.SortOrderKey) ?? GearSlot.SelectedSortOrder;
+		GearSlotList.ForEach(slot => slot.SortItems());
 	}
 
 	internal BuildSkill? BarSkill(int bar) => SkillList.ElementAtOrDefault(bar == 1 ? skillIndex1 : skillIndex2);
@@ -88,6 +97,9 @@ public class MainWindow : MainWindowUI
 	/// </summary>
 	internal void BuildChanged()
 	{
+		Attributes.Clear();
+		foreach (var effect in GearSlotList.SelectMany(slot => slot.Effects))
+			Attributes[effect.Attribute] = Attributes.GetValueOrDefault(effect.Attribute) + effect.Value;
 		foreach (var slot in AbilitySlot1List.Concat(AbilitySlot2List))
 			slot.Refresh();
 		NotifyPropertyChanged(nameof(AbilitySlot1List), nameof(AbilitySlot2List));

@@ -23,3 +23,8 @@ public class OtherEffectTemplateSelector : DataTemplateSelector
 {
 	public override string SelectTemplate(object? item, FrameworkElement container) => item is OtherEffectDoT ? "OtherEffectDoTTemplate" : "OtherEffectSimpleTemplate";
 }
+
+public class ItemNameTemplateSelector : DataTemplateSelector
+{
+	public override string SelectTemplate(object? item, FrameworkElement container) => item is GearItem { IsNoItem: false } ? "ItemNameTemplate" : "ItemNameNoItemTemplate";
+}

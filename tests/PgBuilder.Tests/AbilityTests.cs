@@ -7,20 +7,12 @@ namespace PgBuilder.Tests;
 
 public class AbilityTests : PageTest
 {
-	const int PrimaryCombo = 241, SecondaryCombo = 245, SmallBar1 = 219, SmallBar2 = 220, LargeBar1 = 223;
-
-	protected static void ChooseSkill(IRenderedComponent<LayoutView> page, int combo, string skill)
-	{
-		page.Find($"[data-id='{combo}'] .wl-combo-box").Click();
-		page.FindAll($"[data-id='{combo}'] .wl-dropdown .wl-li").Single(entry => entry.TextContent.Trim() == skill).Click();
-	}
+	const int SmallBar1 = 219, SmallBar2 = 220;
 
 	static string?[] Icons(IRenderedComponent<LayoutView> page, int bar)
 		=> page.FindAll($"[data-id='{bar}'] [data-id='210'] img").Select(image => image.GetAttribute("src")).ToArray();
 
-	static bool Shown(IElement card, int id) => !card.QuerySelector($"[data-id='{id}']")!.ClassList.Contains("wl-collapsed");
-
-	[Fact]
+		[Fact]
 	public void SkillComboListsSkillsWithTheSubskillInItalicsAndFillsItsBar()
 	{
 		var page = RenderMainPage();
@@ -38,7 +30,7 @@ public class AbilityTests : PageTest
 	public void RightClickingASlotListsTheSkillsAbilitiesAndPutsTheChosenOneThere()
 	{
 		var page = RenderMainPage();
-		ChooseSkill(page, SecondaryCombo, "Inferno");
+		Choose(page, SecondaryCombo, "Inferno");
 		Assert.Equal(4, Icons(page, SmallBar2).Length);
 
 		page.FindAll($"[data-id='{SmallBar2}'] [data-id='210']")[1].ContextMenu();
@@ -56,7 +48,7 @@ public class AbilityTests : PageTest
 	public void HoveringASmallAbilityShowsItsCard()
 	{
 		var page = RenderMainPage();
-		ChooseSkill(page, PrimaryCombo, "Archery");
+		Choose(page, PrimaryCombo, "Archery");
 		page.FindAll($"[data-id='{SmallBar1}'] [data-id='210']")[1].TriggerEvent("onmouseenter", new MouseEventArgs());
 
 		var card = page.Find(".wl-tooltip");
@@ -74,7 +66,7 @@ public class AbilityTests : PageTest
 	public void CardRowsHideWhenTheirValueIsAbsent()
 	{
 		var page = RenderMainPage();
-		ChooseSkill(page, PrimaryCombo, "Sword");
+		Choose(page, PrimaryCombo, "Sword");
 		var cards = page.FindAll($"[data-id='{LargeBar1}'] [data-id='15']");
 
 		var slash = cards[0];

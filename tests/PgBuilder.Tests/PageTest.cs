@@ -1,4 +1,5 @@
 using Blazored.LocalStorage;
+using AngleSharp.Dom;
 using Bunit;
 using Bunit.TestDoubles;
 using Microsoft.Extensions.DependencyInjection;
@@ -20,6 +21,7 @@ public abstract class PageTest : BunitContext
 	protected PageTest()
 	{
 		_ = new App();
+		GearSlot.SelectedSortOrder = new();
 		JSInterop.Mode = JSRuntimeMode.Loose;
 		JSInterop.AddInvocationHandler(new StorageRead(Storage));
 		JSInterop.AddInvocationHandler(new StorageWrite(Storage));
@@ -36,6 +38,24 @@ public abstract class PageTest : BunitContext
 			}));
 
 	protected IRenderedComponent<LayoutView> RenderMainPage() => RenderPage<MainWindow, MainLayout>();
+
+	protected const int PrimaryCombo = 241, SecondaryCombo = 245, LargeBar1 = 223;
+
+	/// <summary>
+	/// Chooses an entry of a combo box, such as a skill.
+	/// </summary>
+	protected static void Choose(IRenderedComponent<LayoutView> page, int combo, string entry)
+	{
+		page.Find($"[data-id='{combo}'] .wl-combo-box").Click();
+		page.FindAll($"[data-id='{combo}'] .wl-dropdown .wl-li").Single(item => item.TextContent.Trim() == entry).Click();
+	}
+
+	protected static bool Shown(IElement element, int id) => !element.QuerySelector($"[data-id='{id}']")!.ClassList.Contains("wl-collapsed");
+
+	/// <summary>
+	/// The first Sword card of the large view: Slash, whose damage is 20 in the data.
+	/// </summary>
+	protected static IElement SlashCard(IRenderedComponent<LayoutView> page) => page.FindAll($"[data-id='{LargeBar1}'] [data-id='15']")[0];
 
 	/// <summary>
 	/// The address of the last navigation, if any.
