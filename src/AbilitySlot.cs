@@ -73,7 +73,25 @@ public class AbilitySlot : INotifyPropertyChanged
 	public bool HasBasicAttackArmor => BasicAttackArmor > 0;
 	public bool HasBasicAttackPower => BasicAttackPower > 0;
 
-	public List<object> OtherEffectList => Ability?.DoT is { } dot ? new List<object> { new OtherEffectDoT(dot) } : new();
+	/// <summary>
+	/// The damage over time, and the build's effects that name the ability but no stat of it.
+	/// </summary>
+	public List<object> OtherEffectList
+	{
+		get
+		{
+			var list = new List<object>();
+			if (Ability == null)
+				return list;
+			if (Ability.DoT != null)
+				list.Add(new OtherEffectDoT(Ability.DoT));
+			var statAttributes = Ability.Stats.Values.SelectMany(stat => stat.Add.Concat(stat.Percent)).ToHashSet();
+			foreach (var effect in window.Effects.Where(effect => !statAttributes.Contains(effect.Attribute)))
+				if (EffectDescription.Attribute(effect).Ability == Ability.Key)
+					list.Add(new OtherEffectSimple(EffectDescription.Of(effect).Description));
+			return list;
+		}
+	}
 	public bool HasOtherEffects => OtherEffectList.Count > 0;
 
 	/// <summary>
@@ -95,7 +113,7 @@ public class AbilitySlot : INotifyPropertyChanged
 	public void SetAbility(PgAbility? ability)
 	{
 		Ability = ability;
-		window.BuildChanged();
+		window.AbilitiesChanged();
 	}
 
 	internal void Refresh() => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(null));

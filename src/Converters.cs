@@ -43,3 +43,8 @@ public class BasicAttackToTextConverter : TextConverter<int>
 {
 	protected override string Convert(int refreshModifier) => $"Each hit restores, at <b>{refreshModifier}%</b>:";
 }
+
+public class EnhancementPointsToTextConverter : TextConverter<int>
+{
+	protected override string Convert(int points) => $"Enhancements ({points} points used)";
+}

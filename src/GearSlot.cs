@@ -1,3 +1,4 @@
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Controls;
 using PgObjects;
@@ -5,7 +6,7 @@ using PgObjects;
 namespace PgBuilder;
 
 /// <summary>
-/// A gear slot of the build: its item list and the chosen item.
+/// A gear slot of the build: its item list and the chosen item, with its mods and enhancements.
 /// </summary>
 public class GearSlot : INotifyPropertyChanged
 {
@@ -15,12 +16,16 @@ public class GearSlot : INotifyPropertyChanged
 	public const string SortOrderKey = "SelectedSortOrder";
 
 	readonly MainWindow window;
-	int selectedItemIndex;
+	readonly int[] enhancementLevels = new int[GameData.Current.Enhancements.Count];
+	int selectedItemIndex, availablePowerIndex = -1, selectedPowerIndex = -1;
 
 	public GearSlot(MainWindow window, string name)
 	{
 		(this.window, Name) = (window, name);
 		ItemList = SortedItems();
+		AvailablePowerList.CollectionChanged += (_, _) => Group();
+		SelectedPowerList.CollectionChanged += (_, _) => window.BuildChanged();
+		RefreshPowers();
 	}
 
 	public event PropertyChangedEventHandler? PropertyChanged;
@@ -43,7 +48,8 @@ public class GearSlot : INotifyPropertyChanged
 		set
 		{
 			selectedItemIndex = value;
-			Notify(nameof(SelectedItemIndex), nameof(SelectedItem));
+			Array.Clear(enhancementLevels);
+			Notify(nameof(SelectedItemIndex), nameof(SelectedItem), nameof(HasEnhancement), nameof(ConsumedEnhancementPoints), nameof(EnhancementEffectDescriptionList));
 			window.BuildChanged();
 		}
 	}
@@ -68,9 +74,126 @@ public class GearSlot : INotifyPropertyChanged
 	}
 
 	/// <summary>
-	/// The effects that the slot adds to the build.
+	/// The mods of the two chosen skills and the generic ones that fit the slot and are not
+	/// selected, grouped by skill.
 	/// </summary>
-	public IEnumerable<PgEffect> Effects => SelectedItem.Item?.Effects ?? Enumerable.Empty<PgEffect>();
+	public ObservableCollection<BuildPower> AvailablePowerList { get; } = new();
+
+	public ObservableCollection<BuildPower> SelectedPowerList { get; } = new();
+
+	public int AvailablePowerIndex
+	{
+		get => availablePowerIndex;
+		set
+		{
+			availablePowerIndex = value;
+			Notify(nameof(AvailablePowerIndex), nameof(IsAvailablePower));
+		}
+	}
+
+	public int SelectedPowerIndex
+	{
+		get => selectedPowerIndex;
+		set
+		{
+			selectedPowerIndex = value;
+			Notify(nameof(SelectedPowerIndex), nameof(IsSelectedPower));
+			NotifyTier();
+		}
+	}
+
+	public bool IsAvailablePower => AvailablePower != null;
+
+	public bool IsSelectedPower => SelectedPower != null;
+
+	public int SelectedPowerTier => SelectedPower?.Tier + 1 ?? 0;
+
+	public bool IsPowerTierIncrementable => SelectedPower?.Tier < SelectedPower?.Power.Tiers.Count - 1;
+
+	public bool IsPowerTierDecrementable => SelectedPower?.Tier > 0;
+
+	BuildPower? AvailablePower => AvailablePowerList.ElementAtOrDefault(availablePowerIndex);
+
+	BuildPower? SelectedPower => SelectedPowerList.ElementAtOrDefault(selectedPowerIndex);
+
+	public bool HasEnhancement => SelectedItem.Item?.EnhancementPoints > 0;
+
+	public int ConsumedEnhancementPoints => enhancementLevels.Sum();
+
+	public List<EffectDescription> EnhancementEffectDescriptionList => EnhancementEffects.Select(EffectDescription.Of).ToList();
+
+	IEnumerable<PgEffect> EnhancementEffects => GameData.Current.Enhancements
+		.Select((enhancement, element) => new PgEffect { Attribute = enhancement.PerLevel.Attribute, Value = enhancement.PerLevel.Value * enhancementLevels[element] })
+		.Where(effect => effect.Value != 0);
+
+	/// <summary>
+	/// The effects that the slot adds to the build: its item's, its mods' current tiers' and its
+	/// enhancements'.
+	/// </summary>
+	public IEnumerable<PgEffect> Effects => (SelectedItem.Item?.Effects ?? new()).Concat(SelectedPowerList.SelectMany(power => power.Effects)).Concat(EnhancementEffects);
+
+	public void AddPower()
+	{
+		if (AvailablePower is not { } power)
+			return;
+		AvailablePowerList.Remove(power);
+		SelectedPowerList.Add(power);
+		AvailablePowerIndex = -1;
+	}
+
+	public void RemovePower()
+	{
+		if (SelectedPower is not { } power)
+			return;
+		SelectedPowerList.Remove(power);
+		SelectedPowerIndex = -1;
+		RefreshPowers();
+	}
+
+	public void ChangeTier(int change)
+	{
+		if (SelectedPower is not { } power || power.Tier + change < 0 || power.Tier + change >= power.Power.Tiers.Count)
+			return;
+		power.Tier += change;
+		NotifyTier();
+		window.BuildChanged();
+	}
+
+	/// <summary>
+	/// Raises or lowers an element's level within the item's enhancement points.
+	/// </summary>
+	public void ChangeEnhancement(int element, int change)
+	{
+		if (enhancementLevels[element] + change < 0 || ConsumedEnhancementPoints + change > (SelectedItem.Item?.EnhancementPoints ?? 0))
+			return;
+		enhancementLevels[element] += change;
+		Notify(nameof(ConsumedEnhancementPoints), nameof(EnhancementEffectDescriptionList));
+		window.BuildChanged();
+	}
+
+	/// <summary>
+	/// Follows the chosen skills: drops selected mods of other skills and lists the rest.
+	/// </summary>
+	public void RefreshPowers()
+	{
+		var skills = new[] { window.BarSkill(1)?.Skill.Key, window.BarSkill(2)?.Skill.Key, null };
+		bool Fits(PgPower power) => power.Slots.Contains(Name) && skills.Contains(power.Skill);
+		foreach (var power in SelectedPowerList.Where(power => !Fits(power.Power)).ToList())
+			SelectedPowerList.Remove(power);
+		AvailablePowerList.Clear();
+		foreach (var power in GameData.Current.Powers.Where(power => Fits(power) && SelectedPowerList.All(selected => selected.Power != power)).OrderBy(power => power.Skill == null ? skills.Length : Array.IndexOf(skills, power.Skill)))
+			AvailablePowerList.Add(new BuildPower(power));
+		AvailablePowerIndex = -1;
+	}
+
+	/// <summary>
+	/// Marks the first mod of each skill's group, which shows the skill's name.
+	/// </summary>
+	void Group()
+	{
+		for (int i = 0; i < AvailablePowerList.Count; i++)
+			AvailablePowerList[i].IsFirst = i == 0 || AvailablePowerList[i - 1].SkillName != AvailablePowerList[i].SkillName;
+	}
 
 	/// <summary>
 	/// Sorts the list again by SelectedSortOrder, keeping the chosen item.
@@ -102,6 +225,8 @@ public class GearSlot : INotifyPropertyChanged
 		return (sorted ?? items.OrderBy(item => item.Name)).Prepend(null).Select(item => new GearItem(this, item)).ToList();
 	}
 
+	void NotifyTier() => Notify(nameof(SelectedPowerTier), nameof(IsPowerTierIncrementable), nameof(IsPowerTierDecrementable));
+
 	protected void Notify(params string[] propertyNames)
 	{
 		foreach (var propertyName in propertyNames)
@@ -129,6 +254,8 @@ public class GearItem
 	public string? ItemDescription => Item?.Description;
 
 	public List<EffectDescription> ItemEffectDescriptionList => Item?.Effects.Select(EffectDescription.Of).ToList() ?? new();
+
+	public ObservableCollection<BuildPower> SelectedPowerList => Slot.SelectedPowerList;
 }
 
 /// <summary>
@@ -138,9 +265,11 @@ public record EffectDescription(List<int> IconList, string Description)
 {
 	static readonly Dictionary<string, PgAttribute> attributes = GameData.Current.Attributes.ToDictionary(attribute => attribute.Key);
 
+	public static PgAttribute Attribute(PgEffect effect) => attributes[effect.Attribute];
+
 	public static EffectDescription Of(PgEffect effect)
 	{
-		var attribute = attributes[effect.Attribute];
+		var attribute = Attribute(effect);
 		var ability = GameData.Current.Abilities.Find(ability => ability.Key == attribute.Ability);
 		var number = StatValue.Format(effect.Value);
 		var text = attribute.Label.Contains("{0}")

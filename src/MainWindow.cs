@@ -1,4 +1,7 @@
+using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;
+using System.Windows;
+using PgObjects;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using System.Windows.Input;
@@ -17,7 +20,13 @@ public class MainWindow : MainWindowUI
 	/// <summary>
 	/// The views' command keys: key NameCommand runs the method OnName.
 	/// </summary>
-	static readonly string[] Commands = { "FilterGear" };
+	static readonly string[] Commands = { "FilterGear", "AddPower", "RemovePower", "IncrementTier", "DecrementTier", "IncrementEnhancement", "DecrementEnhancement", "AddEffect" };
+
+	/// <summary>
+	/// The Id of the Cold + button in WindowGearItemEnhancementTemplateLayout; each element's
+	/// buttons follow three Ids later.
+	/// </summary>
+	const int FirstEnhancementButtonId = 151;
 
 	int selectedGearSlot, skillIndex1 = -1, skillIndex2 = -1, view;
 
@@ -27,6 +36,11 @@ public class MainWindow : MainWindowUI
 		AbilitySlot2List = Enumerable.Range(0, 6).Select(_ => new AbilitySlot(this, 2)).ToList();
 		GearSlotList = new[] { "Head", "Chest", "Legs", "Hands", "Feet", "Ring", "Necklace", "Main Hand", "Off Hand" }
 			.Select(name => new GearSlot(this, name)).ToList();
+		SelectedEffectList.CollectionChanged += (_, _) =>
+		{
+			NotifyPropertyChanged(nameof(IsEffectListNotFull));
+			BuildChanged();
+		};
 	}
 
 	public List<BuildSkill> SkillList { get; } = BuildSkill.All();
@@ -40,9 +54,21 @@ public class MainWindow : MainWindowUI
 	public List<AbilitySlot> AbilitySlot2List { get; }
 
 	/// <summary>
+	/// The effects of the chosen items, mods, enhancements and buffs.
+	/// </summary>
+	public List<PgEffect> Effects { get; } = new();
+
+	/// <summary>
 	/// The sum of each attribute over the build's effects.
 	/// </summary>
 	public Dictionary<string, double> Attributes { get; } = new();
+
+	/// <summary>
+	/// The buffs: ten at most.
+	/// </summary>
+	public ObservableCollection<BuildEffect> SelectedEffectList { get; } = new();
+
+	public bool IsEffectListNotFull => SelectedEffectList.Count < 10;
 
 	public bool IsAbilitySmallView { get => view == 0; set => SetView(value, 0); }
 
@@ -89,7 +115,8 @@ public class MainWindow : MainWindowUI
 		var abilities = SkillList.ElementAtOrDefault(value)?.Abilities ?? new();
 		for (int i = 0; i < bar.Count; i++)
 			bar[i].Ability = abilities.ElementAtOrDefault(i);
-		BuildChanged();
+		GearSlotList.ForEach(slot => slot.RefreshPowers());
+		AbilitiesChanged();
 	}
 
 	/// <summary>
@@ -97,12 +124,22 @@ public class MainWindow : MainWindowUI
 	/// </summary>
 	internal void BuildChanged()
 	{
+		Effects.Clear();
+		Effects.AddRange(GearSlotList.SelectMany(slot => slot.Effects).Concat(SelectedEffectList.SelectMany(buff => buff.Buff.Effects)));
 		Attributes.Clear();
-		foreach (var effect in GearSlotList.SelectMany(slot => slot.Effects))
+		foreach (var effect in Effects)
 			Attributes[effect.Attribute] = Attributes.GetValueOrDefault(effect.Attribute) + effect.Value;
 		foreach (var slot in AbilitySlot1List.Concat(AbilitySlot2List))
 			slot.Refresh();
+	}
+
+	/// <summary>
+	/// Lets the bars pick the template of each slot again, empty or not.
+	/// </summary>
+	internal void AbilitiesChanged()
+	{
 		NotifyPropertyChanged(nameof(AbilitySlot1List), nameof(AbilitySlot2List));
+		BuildChanged();
 	}
 
 	void SetView(bool isChecked, int newView)
@@ -114,6 +151,34 @@ public class MainWindow : MainWindowUI
 	}
 
 	void OnFilterGear(object sender, ExecutedRoutedEventArgs e) => Navigation.NavigateTo("/GearFilter");
+
+	/// <summary>
+	/// The slot whose button was clicked.
+	/// </summary>
+	static GearSlot SlotOf(ExecutedRoutedEventArgs e) => (GearSlot)((FrameworkElement)e.OriginalSource!).DataContext!;
+
+	static int ElementOf(ExecutedRoutedEventArgs e) => (((FrameworkElement)e.OriginalSource!).Id - FirstEnhancementButtonId) / 3;
+
+	void OnAddPower(object sender, ExecutedRoutedEventArgs e) => SlotOf(e).AddPower();
+
+	void OnRemovePower(object sender, ExecutedRoutedEventArgs e) => SlotOf(e).RemovePower();
+
+	void OnIncrementTier(object sender, ExecutedRoutedEventArgs e) => SlotOf(e).ChangeTier(1);
+
+	void OnDecrementTier(object sender, ExecutedRoutedEventArgs e) => SlotOf(e).ChangeTier(-1);
+
+	void OnIncrementEnhancement(object sender, ExecutedRoutedEventArgs e) => SlotOf(e).ChangeEnhancement(ElementOf(e), 1);
+
+	void OnDecrementEnhancement(object sender, ExecutedRoutedEventArgs e) => SlotOf(e).ChangeEnhancement(ElementOf(e), -1);
+
+	/// <summary>
+	/// Adds the first buff not yet chosen, or the first buff once all are.
+	/// </summary>
+	void OnAddEffect(object sender, ExecutedRoutedEventArgs e)
+	{
+		var buffs = GameData.Current.Buffs;
+		SelectedEffectList.Add(new BuildEffect(this, buffs.Find(buff => SelectedEffectList.All(chosen => chosen.Buff != buff)) ?? buffs[0]));
+	}
 
 	protected override void BuildRenderTree(RenderTreeBuilder builder)
 	{

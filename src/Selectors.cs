@@ -28,3 +28,11 @@ public class ItemNameTemplateSelector : DataTemplateSelector
 {
 	public override string SelectTemplate(object? item, FrameworkElement container) => item is GearItem { IsNoItem: false } ? "ItemNameTemplate" : "ItemNameNoItemTemplate";
 }
+
+/// <summary>
+/// The first mod of each skill's group shows the skill's name.
+/// </summary>
+public class PowerTemplateSelector : DataTemplateSelector
+{
+	public override string SelectTemplate(object? item, FrameworkElement container) => item is BuildPower { IsFirst: true } ? "PowerFirstTemplate" : "PowerTemplate";
+}

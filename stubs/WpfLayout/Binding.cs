@@ -1,5 +1,6 @@
 // Stand-in for the WPF-style layout library's data binding: binding strings read by reflection,
 // refreshed on PropertyChanged and CollectionChanged, converters and pages paired with layouts.
+using System.Collections;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Globalization;
@@ -21,6 +22,7 @@ public sealed class Binding<T> : IDisposable
 	readonly Action<T> write;
 	readonly Func<T> read;
 	readonly List<Action> unwatch = new();
+	object? lastValue;
 
 	internal Binding(FrameworkElement? element, object? source, string? text, Action<T> write, Func<T> read)
 	{
@@ -56,6 +58,7 @@ public sealed class Binding<T> : IDisposable
 		Unwatch();
 		var value = Evaluate(true);
 		write(value is T typed ? typed : typeof(T) == typeof(string) && value != null ? (T)(object)value.ToString()! : default!);
+		lastValue = value;
 	}
 
 	/// <summary>
@@ -90,7 +93,7 @@ public sealed class Binding<T> : IDisposable
 		}
 		if (watch && value is INotifyCollectionChanged collection)
 		{
-			NotifyCollectionChangedEventHandler handler = (_, _) => Changed();
+			NotifyCollectionChangedEventHandler handler = (_, _) => Changed(true);
 			collection.CollectionChanged += handler;
 			unwatch.Add(() => collection.CollectionChanged -= handler);
 		}
@@ -108,16 +111,21 @@ public sealed class Binding<T> : IDisposable
 		PropertyChangedEventHandler handler = (_, e) =>
 		{
 			if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == name)
-				Changed();
+				Changed(false);
 		};
 		notifier.PropertyChanged += handler;
 		unwatch.Add(() => notifier.PropertyChanged -= handler);
 	}
 
-	void Changed()
+	/// <summary>
+	/// Refreshes the element when the value changed; a list always, its items may have.
+	/// </summary>
+	void Changed(bool collectionChanged)
 	{
+		var oldValue = lastValue;
 		UpdateTarget();
-		element?.Refresh();
+		if (collectionChanged || !Equals(oldValue, lastValue) || lastValue is IEnumerable and not string)
+			element?.Refresh();
 	}
 
 	void Unwatch()

@@ -13,6 +13,8 @@ namespace System.Windows;
 public abstract class FrameworkElement : ComponentBase, IFrameworkElementParent, IDataTemplateParent, IDisposable
 {
 	readonly List<IDisposable> bindings = new();
+	readonly Dictionary<string, object?> lastParameters = new();
+	bool skipRender;
 	object? visibility;
 	Binding<object?>? contextMenu;
 	ContextMenu? openMenu;
@@ -46,6 +48,24 @@ public abstract class FrameworkElement : ComponentBase, IFrameworkElementParent,
 	protected virtual string CssClass => "";
 
 	protected virtual string ExtraStyle() => "";
+
+	/// <summary>
+	/// Renders again for a parent's render only when a parameter changed.
+	/// </summary>
+	public override async Task SetParametersAsync(ParameterView parameters)
+	{
+		skipRender = true;
+		foreach (var parameter in parameters)
+			if (!lastParameters.TryGetValue(parameter.Name, out var value) || !Equals(value, parameter.Value))
+			{
+				lastParameters[parameter.Name] = parameter.Value;
+				skipRender = false;
+			}
+		await base.SetParametersAsync(parameters);
+		skipRender = false;
+	}
+
+	protected override bool ShouldRender() => !skipRender;
 
 	protected override void OnInitialized()
 	{

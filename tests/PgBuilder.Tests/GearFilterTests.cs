@@ -25,7 +25,6 @@ public class GearFilterTests : PageTest
 	[Fact]
 	public void ApplySavesTheReorderedAndFlippedOrderAndReturns()
 	{
-		GearSlot.SelectedSortOrder = new();
 		var page = RenderFilter();
 		Assert.Equal(new[] { "1 Name", "2 Level", "3 Value" }, Rows(page));
 

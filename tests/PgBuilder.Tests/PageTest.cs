@@ -50,6 +50,12 @@ public abstract class PageTest : BunitContext
 		page.FindAll($"[data-id='{combo}'] .wl-dropdown .wl-li").Single(item => item.TextContent.Trim() == entry).Click();
 	}
 
+	/// <summary>
+	/// The value of a large view card's row, such as 47 for the damage.
+	/// </summary>
+	protected static string CardValue(IRenderedComponent<LayoutView> page, int bar, int slot, int id)
+		=> page.FindAll($"[data-id='{bar}'] [data-id='15']")[slot].QuerySelector($"[data-id='{id}']")!.TextContent;
+
 	protected static bool Shown(IElement element, int id) => !element.QuerySelector($"[data-id='{id}']")!.ClassList.Contains("wl-collapsed");
 
 	/// <summary>
