@@ -187,6 +187,44 @@ public class GearSlot : INotifyPropertyChanged
 	}
 
 	/// <summary>
+	/// The slot in a build's text: item|mod:tier,…|enhancement levels.
+	/// </summary>
+	public string Text => $"{SelectedItem.Item?.Key}|{string.Join(",", SelectedPowerList.Select(power => $"{power.Power.Key}:{power.Tier + 1}"))}|{string.Join(",", enhancementLevels)}";
+
+	/// <summary>
+	/// Reads the slot's part of a build's text for the skills given; FormatException when it is
+	/// no slot of a build.
+	/// </summary>
+	public SlotPlan Parse(string text, string?[] skills)
+	{
+		var parts = text.Split('|');
+		if (parts.Length != 3)
+			throw new FormatException();
+		var item = parts[0] == "" ? null : GameData.Current.Items.Find(item => item.Key == parts[0] && item.Slot == Name) ?? throw new FormatException();
+		var mods = parts[1].Split(',', StringSplitOptions.RemoveEmptyEntries).Select(mod =>
+		{
+			var (key, tier) = (mod.Split(':')[0], MainWindow.Number(mod.Split(':').Last()) - 1);
+			var power = GameData.Current.Powers.Find(power => power.Key == key && power.Slots.Contains(Name) && (power.Skill == null || skills.Contains(power.Skill)));
+			return power != null && tier >= 0 && tier < power.Tiers.Count ? new BuildPower(power) { Tier = tier } : throw new FormatException();
+		}).ToList();
+		var levels = parts[2].Split(',').Select(MainWindow.Number).ToArray();
+		if (levels.Length != enhancementLevels.Length || levels.Any(level => level < 0) || levels.Sum() > (item?.EnhancementPoints ?? 0))
+			throw new FormatException();
+		return new SlotPlan(item, mods, levels);
+	}
+
+	public void Apply(SlotPlan plan)
+	{
+		SelectedItemIndex = ItemList.FindIndex(item => item.Item == plan.Item);
+		SelectedPowerList.Clear();
+		plan.Mods.ForEach(SelectedPowerList.Add);
+		RefreshPowers();
+		plan.Levels.CopyTo(enhancementLevels, 0);
+		Notify(nameof(ConsumedEnhancementPoints), nameof(EnhancementEffectDescriptionList));
+		window.BuildChanged();
+	}
+
+	/// <summary>
 	/// Marks the first mod of each skill's group, which shows the skill's name.
 	/// </summary>
 	void Group()
@@ -233,6 +271,8 @@ public class GearSlot : INotifyPropertyChanged
 			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
 	}
 }
+
+public record SlotPlan(PgItem? Item, List<BuildPower> Mods, int[] Levels);
 
 /// <summary>
 /// An entry of a slot's item list: an item, or "No item".

@@ -15,12 +15,13 @@ namespace PgBuilder;
 /// </summary>
 [Layout(typeof(MainLayout))]
 [Route("/")]
-public class MainWindow : MainWindowUI
+public partial class MainWindow : MainWindowUI
 {
 	/// <summary>
 	/// The views' command keys: key NameCommand runs the method OnName.
 	/// </summary>
-	static readonly string[] Commands = { "FilterGear", "AddPower", "RemovePower", "IncrementTier", "DecrementTier", "IncrementEnhancement", "DecrementEnhancement", "AddEffect" };
+	static readonly string[] Commands = { "FilterGear", "AddPower", "RemovePower", "IncrementTier", "DecrementTier", "IncrementEnhancement", "DecrementEnhancement", "AddEffect",
+		"LoadBuildFile", "CopyBuildFile", "ClearBuildFile", "ExternalLink", "Update", "UseAbility" };
 
 	/// <summary>
 	/// The Id of the Cold + button in WindowGearItemEnhancementTemplateLayout; each element's
@@ -41,6 +42,7 @@ public class MainWindow : MainWindowUI
 			NotifyPropertyChanged(nameof(IsEffectListNotFull));
 			BuildChanged();
 		};
+		BuildFileList.CollectionChanged += (_, _) => _ = GetLocalStorage().SetItemAsync(BuildFilesKey, BuildFileList.ToList());
 	}
 
 	public List<BuildSkill> SkillList { get; } = BuildSkill.All();
@@ -102,6 +104,7 @@ public class MainWindow : MainWindowUI
 	{
 		GearSlot.SelectedSortOrder = await GetLocalStorage().GetItemAsync<List<int>>(GearSlot.SortOrderKey) ?? GearSlot.SelectedSortOrder;
 		GearSlotList.ForEach(slot => slot.SortItems());
+		await RestoreBuild();
 	}
 
 	internal BuildSkill? BarSkill(int bar) => SkillList.ElementAtOrDefault(bar == 1 ? skillIndex1 : skillIndex2);
@@ -120,10 +123,12 @@ public class MainWindow : MainWindowUI
 	}
 
 	/// <summary>
-	/// Shows the abilities as the build now changes them.
+	/// Shows the abilities as the build now changes them, and keeps the build.
 	/// </summary>
 	internal void BuildChanged()
 	{
+		if (applying)
+			return;
 		Effects.Clear();
 		Effects.AddRange(GearSlotList.SelectMany(slot => slot.Effects).Concat(SelectedEffectList.SelectMany(buff => buff.Buff.Effects)));
 		Attributes.Clear();
@@ -131,6 +136,8 @@ public class MainWindow : MainWindowUI
 			Attributes[effect.Attribute] = Attributes.GetValueOrDefault(effect.Attribute) + effect.Value;
 		foreach (var slot in AbilitySlot1List.Concat(AbilitySlot2List))
 			slot.Refresh();
+		NotifyPropertyChanged(nameof(IsBuildReady), nameof(IsBuildStarted));
+		_ = GetLocalStorage().SetItemAsStringAsync(CurrentBuildKey, BuildText);
 	}
 
 	/// <summary>

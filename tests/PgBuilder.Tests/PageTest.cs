@@ -2,6 +2,7 @@ using Blazored.LocalStorage;
 using AngleSharp.Dom;
 using Bunit;
 using Bunit.TestDoubles;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop.Infrastructure;
@@ -26,7 +27,10 @@ public abstract class PageTest : BunitContext
 		JSInterop.AddInvocationHandler(new StorageRead(Storage));
 		JSInterop.AddInvocationHandler(new StorageWrite(Storage));
 		Services.AddBlazoredLocalStorage();
+		Services.AddSingleton<IConfiguration>(new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string?> { ["AppAddress"] = AppAddress }).Build());
 	}
+
+	protected const string AppAddress = "https://example.com/app";
 
 	protected IRenderedComponent<LayoutView> RenderPage<TPage, TLayout>() where TPage : IComponent
 		=> Render<LayoutView>(parameters => parameters
