@@ -265,7 +265,7 @@ public class GearSlot : INotifyPropertyChanged
 
 	void NotifyTier() => Notify(nameof(SelectedPowerTier), nameof(IsPowerTierIncrementable), nameof(IsPowerTierDecrementable));
 
-	protected void Notify(params string[] propertyNames)
+	void Notify(params string[] propertyNames)
 	{
 		foreach (var propertyName in propertyNames)
 			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));

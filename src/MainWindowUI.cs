@@ -23,8 +23,6 @@ public abstract class MainWindowUI : ComponentBase, INotifyPropertyChanged, ICom
 
 	public Dictionary<object, IResource> ResourceList { get; } = new();
 
-	public ILayout? AttachedLayout { get; private set; }
-
 	protected void NotifyPropertyChanged(params string[] propertyNames)
 	{
 		foreach (var propertyName in propertyNames)
@@ -52,7 +50,12 @@ public abstract class MainWindowUI : ComponentBase, INotifyPropertyChanged, ICom
 
 	public void AddResource(object key, IResource resource) => ResourceList.Add(key, resource);
 
-	public void SetAttachedLayout(ILayout layout) => AttachedLayout = layout;
+	/// <summary>
+	/// The main page needs nothing of its layout.
+	/// </summary>
+	public void SetAttachedLayout(ILayout layout)
+	{
+	}
 
 	public Task NotifyLayoutLoaded(ILayout layout) => Task.CompletedTask;
 }

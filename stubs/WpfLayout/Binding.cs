@@ -20,13 +20,12 @@ public sealed class Binding<T> : IDisposable
 	readonly string[]? path;
 	readonly string? converterKey, parameterKey;
 	readonly Action<T> write;
-	readonly Func<T> read;
 	readonly List<Action> unwatch = new();
 	object? lastValue;
 
-	internal Binding(FrameworkElement? element, object? source, string? text, Action<T> write, Func<T> read)
+	internal Binding(FrameworkElement? element, object? source, string? text, Action<T> write)
 	{
-		(this.element, this.source, this.write, this.read) = (element, source, write, read);
+		(this.element, this.source, this.write) = (element, source, write);
 		if (string.IsNullOrWhiteSpace(text))
 			return;
 		path = Array.Empty<string>();
@@ -46,7 +45,7 @@ public sealed class Binding<T> : IDisposable
 		}
 	}
 
-	public static Binding<T> None { get; } = new(null, null, null, _ => { }, () => default!);
+	public static Binding<T> None { get; } = new(null, null, null, _ => { });
 
 	/// <summary>
 	/// Writes the source's value to the target, and watches every object on the path.
@@ -62,10 +61,8 @@ public sealed class Binding<T> : IDisposable
 	}
 
 	/// <summary>
-	/// Writes the target's value back to the last member of the path.
+	/// Writes a value of the target back to the last member of the path.
 	/// </summary>
-	public void UpdateSource() => UpdateSource(read());
-
 	internal void UpdateSource(object? value)
 	{
 		if (path is not { Length: > 0 })
@@ -169,7 +166,7 @@ public static class BindingTree
 	}
 
 	public static Task<Binding<T>> ParsedBinding<T>(FrameworkElement? element, object? source, string bindingText, Action<T> write, Func<T> read, int id, string name)
-		=> Task.FromResult(new Binding<T>(element, source, bindingText, write, read));
+		=> Task.FromResult(new Binding<T>(element, source, bindingText, write));
 
 	public static void UpdatePropertyFromSource<T>(Binding<T> binding) => binding.UpdateTarget();
 }

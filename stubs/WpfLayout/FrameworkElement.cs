@@ -76,7 +76,7 @@ public abstract class FrameworkElement : ComponentBase, IFrameworkElementParent,
 			ParentElement?.NotifyChildVisibilityChanged(this, false);
 		});
 		if (ContextMenuBinding != null)
-			bindings.Add(contextMenu = new Binding<object?>(this, DataContext, ContextMenuBinding, _ => { }, () => null));
+			bindings.Add(contextMenu = new Binding<object?>(this, DataContext, ContextMenuBinding, _ => { }));
 	}
 
 	protected override void OnAfterRender(bool firstRender)
@@ -92,7 +92,7 @@ public abstract class FrameworkElement : ComponentBase, IFrameworkElementParent,
 	{
 		if (string.IsNullOrWhiteSpace(text))
 			return null;
-		var binding = new Binding<object?>(this, source ?? DataContext, text, write, () => null);
+		var binding = new Binding<object?>(this, source ?? DataContext, text, write);
 		bindings.Add(binding);
 		binding.UpdateTarget();
 		return binding;

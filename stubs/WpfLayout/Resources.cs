@@ -171,7 +171,7 @@ namespace System.Windows.Controls
 		internal object? ContentFor(FrameworkElement target)
 		{
 			PlacementTarget = target;
-			return new Binding<object?>(null, this, ContentBinding, _ => { }, () => null).Evaluate();
+			return new Binding<object?>(null, this, ContentBinding, _ => { }).Evaluate();
 		}
 	}
 }
