@@ -215,19 +215,5 @@ public partial class MainWindow
 
 	void OnExternalLink(object sender, ExecutedRoutedEventArgs e) => _ = JS.InvokeVoidAsync("open", AppAddress, "_blank");
 
-	/// <summary>
-	/// The browser app cannot update itself: the link that runs this stays hidden.
-	/// </summary>
-	void OnUpdate(object sender, ExecutedRoutedEventArgs e)
-	{
-	}
-
-	/// <summary>
-	/// The simulator that runs this is not offered.
-	/// </summary>
-	void OnUseAbility(object sender, ExecutedRoutedEventArgs e)
-	{
-	}
-
 	record BuildPlan(int Skill1, int Skill2, PgAbility?[] Bar1, PgAbility?[] Bar2, SlotPlan[] Slots, List<PgBuff> Buffs, bool? Fairy, string LoreLevel);
 }

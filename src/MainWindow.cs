@@ -21,7 +21,7 @@ public partial class MainWindow : MainWindowUI
 	/// The views' command keys: key NameCommand runs the method OnName.
 	/// </summary>
 	static readonly string[] Commands = { "FilterGear", "AddPower", "RemovePower", "IncrementTier", "DecrementTier", "IncrementEnhancement", "DecrementEnhancement", "AddEffect",
-		"LoadBuildFile", "CopyBuildFile", "ClearBuildFile", "ExternalLink", "Update", "UseAbility" };
+		"LoadBuildFile", "CopyBuildFile", "ClearBuildFile", "ExternalLink" };
 
 	/// <summary>
 	/// The Id of the Cold + button in WindowGearItemEnhancementTemplateLayout; each element's

@@ -87,7 +87,7 @@ namespace PgBuilder
                     // HtmlTextBlock is the display element used for it.
                     __builder2.AddAttribute(6, "TextBinding", "{Binding Path=SpecialValueText, Converter=convSpecialValueTextToText}");
                     __builder2.AddAttribute(7, "TextWrap", (bool)(true));
-                    // RGBA hex: red and green at full with zero alpha in the last byte.
+                    // RGBA hex: yellow, red and green at full with full alpha in the last byte.
                     __builder2.AddAttribute(8, "ForegroundColor", "#FFFF00FF");
                     __builder2.AddAttribute(9, "Id", (int)(07));
                     // IsDisplayed picks a visibility through the CollapsedVisible resource, so the
