@@ -72,30 +72,30 @@ namespace PgBuilder
                 body.OpenComponent<System.Windows.Controls.Grid>(5);
                 // Ids 187 to 193 belong to this template. They follow on from the slot name
                 // template's 194 and must not collide with other templates.
-                body.AddAttribute(6, "Id", (object)187);
+                body.AddAttribute(6, "Id", 187);
                 body.AddAttribute(7, "Content", (RenderFragment)(outerCell =>
                 {
                     outerCell.OpenComponent<GridContent>(8);
                     // The padding on the cell and the margin on the inner grid both use 5, so the
                     // slot ends up inset on every side.
-                    outerCell.AddAttribute(9, "Padding", (object)new System.Windows.Thickness(5));
+                    outerCell.AddAttribute(9, "Padding", new System.Windows.Thickness(5));
                     outerCell.AddAttribute(10, "ChildContent", (RenderFragment)(frameGrid =>
                     {
                         frameGrid.OpenComponent<System.Windows.Controls.Grid>(11);
-                        frameGrid.AddAttribute(12, "Id", (object)188);
-                        frameGrid.AddAttribute(13, "Margin", (object)new System.Windows.Thickness(5));
+                        frameGrid.AddAttribute(12, "Id", 188);
+                        frameGrid.AddAttribute(13, "Margin", new System.Windows.Thickness(5));
                         frameGrid.AddAttribute(14, "Content", (RenderFragment)(frameCell =>
                         {
                             frameCell.OpenComponent<GridContent>(15);
                             frameCell.AddAttribute(16, "ChildContent", (RenderFragment)(slotGrid =>
                             {
                                 slotGrid.OpenComponent<System.Windows.Controls.Grid>(17);
-                                slotGrid.AddAttribute(18, "Id", (object)189);
+                                slotGrid.AddAttribute(18, "Id", 189);
                                 // Left alignment with a fixed width of 1140 keeps the slot from
                                 // stretching across wider windows. Its height stays unset because
                                 // of NaN.
-                                slotGrid.AddAttribute(19, "Alignment", (object)new Alignment(HorizontalAlignment.Left, VerticalAlignment.Stretch));
-                                slotGrid.AddAttribute(20, "Dimension", (object)new Dimension(1140, double.NaN));
+                                slotGrid.AddAttribute(19, "Alignment", new Alignment(HorizontalAlignment.Left, VerticalAlignment.Stretch));
+                                slotGrid.AddAttribute(20, "Dimension", new Dimension(1140, double.NaN));
                                 // Columns are 300 for the item, star for the selected mods, Auto
                                 // for management and star for the mod list. The two star columns
                                 // split evenly whatever is left of 1140 after 300 and the
@@ -103,78 +103,78 @@ namespace PgBuilder
                                 slotGrid.AddAttribute(21, "ColumnDefinitions", (RenderFragment)(columns =>
                                 {
                                     columns.OpenComponent<ColumnDefinition>(22);
-                                    columns.AddAttribute(23, "Width", (object)"300");
+                                    columns.AddAttribute(23, "Width", "300");
                                     columns.CloseComponent();
                                     columns.AddMarkupContent(24, "\r\n                                ");
                                     columns.OpenComponent<ColumnDefinition>(25);
-                                    columns.AddAttribute(26, "Width", (object)"1*");
+                                    columns.AddAttribute(26, "Width", "1*");
                                     columns.CloseComponent();
                                     columns.AddMarkupContent(27, "\r\n                                ");
                                     columns.OpenComponent<ColumnDefinition>(28);
                                     // Auto lets the management column size to its content,
                                     // including the 10-unit margins on both sides.
-                                    columns.AddAttribute(29, "Width", (object)"Auto");
+                                    columns.AddAttribute(29, "Width", "Auto");
                                     columns.CloseComponent();
                                     columns.AddMarkupContent(30, "\r\n                                ");
                                     columns.OpenComponent<ColumnDefinition>(31);
-                                    columns.AddAttribute(32, "Width", (object)"1*");
+                                    columns.AddAttribute(32, "Width", "1*");
                                     columns.CloseComponent();
                                 }));
                                 slotGrid.AddAttribute(33, "Content", (RenderFragment)(cells =>
                                 {
                                     cells.OpenComponent<GridContent>(34);
-                                    cells.AddAttribute(35, "Column", (object)0);
+                                    cells.AddAttribute(35, "Column", 0);
                                     // The right padding of 10 on the cell and the right margin of
                                     // 10 on the presenter add up to 20 units between the item and
                                     // the selected mods.
-                                    cells.AddAttribute(36, "Padding", (object)new System.Windows.Thickness(0, 0, 10, 0));
+                                    cells.AddAttribute(36, "Padding", new System.Windows.Thickness(0, 0, 10, 0));
                                     cells.AddAttribute(37, "ChildContent", (RenderFragment)(itemCell =>
                                     {
                                         itemCell.OpenComponent<System.Windows.Controls.ContentPresenter>(38);
                                         // ContentTemplateKey must match a registered template
                                         // name, or that column has nothing to present.
-                                        itemCell.AddAttribute(39, "ContentTemplateKey", (object)"WindowGearItemTemplate");
-                                        itemCell.AddAttribute(40, "Id", (object)190);
-                                        itemCell.AddAttribute(41, "Margin", (object)new System.Windows.Thickness(0, 0, 10, 0));
+                                        itemCell.AddAttribute(39, "ContentTemplateKey", "WindowGearItemTemplate");
+                                        itemCell.AddAttribute(40, "Id", 190);
+                                        itemCell.AddAttribute(41, "Margin", new System.Windows.Thickness(0, 0, 10, 0));
                                         itemCell.CloseComponent();
                                     }));
                                     cells.CloseComponent();
                                     cells.AddMarkupContent(42, "\r\n                                ");
                                     cells.OpenComponent<GridContent>(43);
-                                    cells.AddAttribute(44, "Column", (object)1);
+                                    cells.AddAttribute(44, "Column", 1);
                                     cells.AddAttribute(45, "ChildContent", (RenderFragment)(selectedCell =>
                                     {
                                         selectedCell.OpenComponent<System.Windows.Controls.ContentPresenter>(46);
-                                        selectedCell.AddAttribute(47, "ContentTemplateKey", (object)"WindowGearModSelectedTemplate");
-                                        selectedCell.AddAttribute(48, "Id", (object)191);
+                                        selectedCell.AddAttribute(47, "ContentTemplateKey", "WindowGearModSelectedTemplate");
+                                        selectedCell.AddAttribute(48, "Id", 191);
                                         selectedCell.CloseComponent();
                                     }));
                                     cells.CloseComponent();
                                     cells.AddMarkupContent(49, "\r\n                                ");
                                     cells.OpenComponent<GridContent>(50);
-                                    cells.AddAttribute(51, "Column", (object)2);
+                                    cells.AddAttribute(51, "Column", 2);
                                     // Padding and margin of 10 on both sides together give 20
                                     // units of spacing on each side of the management template.
-                                    cells.AddAttribute(52, "Padding", (object)new System.Windows.Thickness(10, 0, 10, 0));
+                                    cells.AddAttribute(52, "Padding", new System.Windows.Thickness(10, 0, 10, 0));
                                     cells.AddAttribute(53, "ChildContent", (RenderFragment)(managementCell =>
                                     {
                                         managementCell.OpenComponent<System.Windows.Controls.ContentPresenter>(54);
-                                        managementCell.AddAttribute(55, "ContentTemplateKey", (object)"WindowGearModManagementTemplate");
-                                        managementCell.AddAttribute(56, "Id", (object)192);
-                                        managementCell.AddAttribute(57, "Margin", (object)new System.Windows.Thickness(10, 0, 10, 0));
+                                        managementCell.AddAttribute(55, "ContentTemplateKey", "WindowGearModManagementTemplate");
+                                        managementCell.AddAttribute(56, "Id", 192);
+                                        managementCell.AddAttribute(57, "Margin", new System.Windows.Thickness(10, 0, 10, 0));
                                         managementCell.CloseComponent();
                                     }));
                                     cells.CloseComponent();
                                     cells.AddMarkupContent(58, "\r\n                                ");
                                     cells.OpenComponent<GridContent>(59);
-                                    cells.AddAttribute(60, "Column", (object)3);
+                                    cells.AddAttribute(60, "Column", 3);
                                     cells.AddAttribute(61, "ChildContent", (RenderFragment)(listCell =>
                                     {
                                         listCell.OpenComponent<System.Windows.Controls.ContentPresenter>(62);
                                         // The last column holds the mod list template and takes
                                         // the second star share.
-                                        listCell.AddAttribute(63, "ContentTemplateKey", (object)"WindowGearModListTemplate");
-                                        listCell.AddAttribute(64, "Id", (object)193);
+                                        listCell.AddAttribute(63, "ContentTemplateKey", "WindowGearModListTemplate");
+                                        listCell.AddAttribute(64, "Id", 193);
                                         listCell.CloseComponent();
                                     }));
                                     cells.CloseComponent();

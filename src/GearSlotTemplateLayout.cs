@@ -65,8 +65,8 @@ namespace PgBuilder
                 body.OpenComponent<System.Windows.Controls.TextBlock>(5);
                 // Name must be a property of the bound DataContext. Id 194 must stay unique among
                 // the template ids.
-                body.AddAttribute(6, "TextBinding", (object)"{Binding Path=Name}");
-                body.AddAttribute(7, "Id", (object)194);
+                body.AddAttribute(6, "TextBinding", "{Binding Path=Name}");
+                body.AddAttribute(7, "Id", 194);
                 body.CloseComponent();
             }));
             builder.CloseComponent();
