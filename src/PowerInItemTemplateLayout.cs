@@ -93,7 +93,7 @@ namespace PgBuilder
                     __builder2.AddContent(3, Body);
                     __builder2.AddMarkupContent(4, "\r\n\r\n");
                     __builder2.OpenComponent<System.Windows.Controls.DockPanel>(5);
-                    __builder2.AddAttribute(6, "Id", (int)(118));
+                    __builder2.AddAttribute(6, "Id", 118);
                     __builder2.AddAttribute(7, "ChildContent", (RenderFragment)((__builder3) => {
                         __builder3.OpenComponent<WpfLayout.Blazor.DockPanelContent>(8);
                         __builder3.AddAttribute(9, "Dock", "Left");
@@ -105,9 +105,9 @@ namespace PgBuilder
                                 // PowerIconTemplate resource, laid out in one horizontal row.
                                 __builder5.AddAttribute(14, "ItemsSourceBinding", "{Binding Path=IconList}");
                                 __builder5.AddAttribute(15, "ItemTemplateKey", "PowerIconTemplate");
-                                __builder5.AddAttribute(16, "PanelOrientation", (global::WpfLayout.Blazor.Orientation)(global::WpfLayout.Blazor.Orientation.Horizontal));
-                                __builder5.AddAttribute(17, "Id", (int)(119));
-                                __builder5.AddAttribute(18, "Alignment", (global::WpfLayout.Blazor.Alignment)(new global::WpfLayout.Blazor.Alignment(global::WpfLayout.Blazor.HorizontalAlignment.Stretch, global::WpfLayout.Blazor.VerticalAlignment.Top)));
+                                __builder5.AddAttribute(16, "PanelOrientation", global::WpfLayout.Blazor.Orientation.Horizontal);
+                                __builder5.AddAttribute(17, "Id", 119);
+                                __builder5.AddAttribute(18, "Alignment", new global::WpfLayout.Blazor.Alignment(global::WpfLayout.Blazor.HorizontalAlignment.Stretch, global::WpfLayout.Blazor.VerticalAlignment.Top));
                                 __builder5.AddAttribute(19, "ChildContent", (RenderFragment)((__builder6) => {
                                     __builder6.OpenComponent<WpfLayout.Blazor.ItemsControlContent<object>>(20);
                                     __builder6.CloseComponent();
@@ -122,7 +122,7 @@ namespace PgBuilder
                                 __builder5.OpenComponent<WpfLayout.Blazor.DockPanelContainer>(25);
                                 // IsLast lets the name take whatever width the docked icon row
                                 // leaves over.
-                                __builder5.AddAttribute(26, "IsLast", (bool)(true));
+                                __builder5.AddAttribute(26, "IsLast", true);
                                 __builder5.AddAttribute(27, "ChildContent", (RenderFragment)((__builder6) => {
                                     __builder6.OpenComponent<System.Windows.Controls.TextBlock>(28);
                                     // OneWay: the name is shown only and never written back to the
@@ -132,8 +132,8 @@ namespace PgBuilder
                                     // the name is drawn light green on black.
                                     __builder6.AddAttribute(30, "ForegroundColor", "#90EE90FF");
                                     __builder6.AddAttribute(31, "BackgroundColor", "#000000FF");
-                                    __builder6.AddAttribute(32, "TextWrap", (bool)(true));
-                                    __builder6.AddAttribute(33, "Id", (int)(120));
+                                    __builder6.AddAttribute(32, "TextWrap", true);
+                                    __builder6.AddAttribute(33, "Id", 120);
                                     __builder6.CloseComponent();
                                 }));
                                 __builder5.CloseComponent();

@@ -90,10 +90,10 @@ namespace PgBuilder
                     __builder2.AddContent(3, Body);
                     __builder2.AddMarkupContent(4, "\r\n\r\n");
                     __builder2.OpenComponent<System.Windows.Controls.DockPanel>(5);
-                    __builder2.AddAttribute(6, "Id", (int)(115));
+                    __builder2.AddAttribute(6, "Id", 115);
                     // Fixed width of 330 with NaN height, so the height follows the content;
                     // unlike the in-item form, no colours are set on the name.
-                    __builder2.AddAttribute(7, "Dimension", (global::WpfLayout.Blazor.Dimension)(new global::WpfLayout.Blazor.Dimension(330D, Double.NaN)));
+                    __builder2.AddAttribute(7, "Dimension", new global::WpfLayout.Blazor.Dimension(330D, Double.NaN));
                     __builder2.AddAttribute(8, "ChildContent", (RenderFragment)((__builder3) => {
                         __builder3.OpenComponent<WpfLayout.Blazor.DockPanelContent>(9);
                         __builder3.AddAttribute(10, "Dock", "Left");
@@ -105,9 +105,9 @@ namespace PgBuilder
                                 // horizontal row, docked to the left of the name.
                                 __builder5.AddAttribute(15, "ItemsSourceBinding", "{Binding Path=IconList}");
                                 __builder5.AddAttribute(16, "ItemTemplateKey", "PowerIconTemplate");
-                                __builder5.AddAttribute(17, "PanelOrientation", (global::WpfLayout.Blazor.Orientation)(global::WpfLayout.Blazor.Orientation.Horizontal));
-                                __builder5.AddAttribute(18, "Id", (int)(116));
-                                __builder5.AddAttribute(19, "Alignment", (global::WpfLayout.Blazor.Alignment)(new global::WpfLayout.Blazor.Alignment(global::WpfLayout.Blazor.HorizontalAlignment.Stretch, global::WpfLayout.Blazor.VerticalAlignment.Top)));
+                                __builder5.AddAttribute(17, "PanelOrientation", global::WpfLayout.Blazor.Orientation.Horizontal);
+                                __builder5.AddAttribute(18, "Id", 116);
+                                __builder5.AddAttribute(19, "Alignment", new global::WpfLayout.Blazor.Alignment(global::WpfLayout.Blazor.HorizontalAlignment.Stretch, global::WpfLayout.Blazor.VerticalAlignment.Top));
                                 __builder5.AddAttribute(20, "ChildContent", (RenderFragment)((__builder6) => {
                                     __builder6.OpenComponent<WpfLayout.Blazor.ItemsControlContent<object>>(21);
                                     __builder6.CloseComponent();
@@ -122,12 +122,12 @@ namespace PgBuilder
                                 __builder5.OpenComponent<WpfLayout.Blazor.DockPanelContainer>(26);
                                 // The last container fills the remaining width, so a long name
                                 // wraps instead of pushing the icons aside.
-                                __builder5.AddAttribute(27, "IsLast", (bool)(true));
+                                __builder5.AddAttribute(27, "IsLast", true);
                                 __builder5.AddAttribute(28, "ChildContent", (RenderFragment)((__builder6) => {
                                     __builder6.OpenComponent<System.Windows.Controls.TextBlock>(29);
                                     __builder6.AddAttribute(30, "TextBinding", "{Binding Path=Name, Mode=OneWay}");
-                                    __builder6.AddAttribute(31, "TextWrap", (bool)(true));
-                                    __builder6.AddAttribute(32, "Id", (int)(117));
+                                    __builder6.AddAttribute(31, "TextWrap", true);
+                                    __builder6.AddAttribute(32, "Id", 117);
                                     __builder6.CloseComponent();
                                 }));
                                 __builder5.CloseComponent();

@@ -79,7 +79,7 @@ namespace PgBuilder
                     __builder2.AddContent(3, Body);
                     __builder2.AddMarkupContent(4, "\r\n\r\n");
                     __builder2.OpenComponent<System.Windows.Controls.Grid>(5);
-                    __builder2.AddAttribute(6, "Id", (int)(08));
+                    __builder2.AddAttribute(6, "Id", 8);
                     // Both cells sit in the same grid cell with no rows or columns set, so the
                     // label is drawn over the effect text.
                     __builder2.AddAttribute(7, "Content", (RenderFragment)((__builder3) => {
@@ -90,8 +90,8 @@ namespace PgBuilder
                             // item is expected to display as text.
                             __builder4.AddAttribute(11, "TextBinding", "{Binding}");
                             __builder4.AddAttribute(12, "ForegroundColor", "#FFFFFFFF");
-                            __builder4.AddAttribute(13, "TextWrap", (bool)(true));
-                            __builder4.AddAttribute(14, "Id", (int)(9));
+                            __builder4.AddAttribute(13, "TextWrap", true);
+                            __builder4.AddAttribute(14, "Id", 9);
                             __builder4.CloseComponent();
                         }));
                         __builder3.CloseComponent();
@@ -103,10 +103,10 @@ namespace PgBuilder
                             __builder4.AddAttribute(20, "FontWeight", "Bold");
                             __builder4.AddAttribute(21, "ForegroundColor", "#FFFFFFFF");
                             __builder4.AddAttribute(22, "BackgroundColor", "#000000FF");
-                            __builder4.AddAttribute(23, "Id", (int)(10));
+                            __builder4.AddAttribute(23, "Id", 10);
                             // Left and top alignment keeps the black label box small in the corner
                             // instead of covering the whole effect text.
-                            __builder4.AddAttribute(24, "Alignment", (global::WpfLayout.Blazor.Alignment)(new global::WpfLayout.Blazor.Alignment(global::WpfLayout.Blazor.HorizontalAlignment.Left, global::WpfLayout.Blazor.VerticalAlignment.Top)));
+                            __builder4.AddAttribute(24, "Alignment", new global::WpfLayout.Blazor.Alignment(global::WpfLayout.Blazor.HorizontalAlignment.Left, global::WpfLayout.Blazor.VerticalAlignment.Top));
                             __builder4.CloseComponent();
                         }));
                         __builder3.CloseComponent();

@@ -86,10 +86,10 @@ namespace PgBuilder
                     // The text passes through the convSpecialValueTextToText converter, and
                     // HtmlTextBlock is the display element used for it.
                     __builder2.AddAttribute(6, "TextBinding", "{Binding Path=SpecialValueText, Converter=convSpecialValueTextToText}");
-                    __builder2.AddAttribute(7, "TextWrap", (bool)(true));
+                    __builder2.AddAttribute(7, "TextWrap", true);
                     // RGBA hex: yellow, red and green at full with full alpha in the last byte.
                     __builder2.AddAttribute(8, "ForegroundColor", "#FFFF00FF");
-                    __builder2.AddAttribute(9, "Id", (int)(07));
+                    __builder2.AddAttribute(9, "Id", 7);
                     // IsDisplayed picks a visibility through the CollapsedVisible resource, so the
                     // value is laid out only when flagged.
                     __builder2.AddAttribute(10, "VisibilityBinding", "{Binding Path=IsDisplayed, Converter=convBooleanToObject, ConverterParameter={StaticResource CollapsedVisible}}");

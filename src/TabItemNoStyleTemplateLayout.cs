@@ -91,7 +91,7 @@ namespace PgBuilder
                     __builder2.AddMarkupContent(4, "\r\n\r\n");
                     // The presenter has no styling attributes, so only the tab's content is drawn.
                     __builder2.OpenComponent<System.Windows.Controls.ContentPresenter>(5);
-                    __builder2.AddAttribute(6, "Id", (int)(292));
+                    __builder2.AddAttribute(6, "Id", 292);
                     __builder2.CloseComponent();
                 });
             }
